@@ -314,9 +314,10 @@ public class Builder : MonoBehaviour
 
                             // Pickups drop only in survival mode, and each one is destroyed after
                             // 20 s if not collected.
-                            if (mainMenuManager._gameMode == mainMenuManager.GameMode.survival)
+                            if (mainMenuManager._gameMode == (int)GameType.GameMode.Survival)
                             {
                                 GameObject fx = Instantiate(kirEfekt);
+                                fx.name = _block.block.name;
                                 fx.GetComponent<PickUpItem>().item.itemName = _block.block.name;
                                 fx.GetComponent<PickUpItem>().item.itemID = _effectCube;
                                 fx.transform.position = new Vector3(cpx.Value.x, cpx.Value.y + 0.25f, cpx.Value.z);
@@ -537,7 +538,7 @@ public class Builder : MonoBehaviour
                     // single placement is allowed until _hak is set again.
                     if (UseButtonBridge._obj != null)
                     {
-                        if (mainMenuManager._gameMode == mainMenuManager.GameMode.survival)
+                        if (mainMenuManager._gameMode == (int)GameType.GameMode.Survival)
                         {
                             _icon.BroadcastMessage("KupDus", SendMessageOptions.DontRequireReceiver);
                         }
@@ -638,8 +639,8 @@ public class Builder : MonoBehaviour
 
         var map = Map.instance;
 
-        // The loop stops at Length - 1, so the last offset, two below, is never cleared.
-        for (int i = 0; i < pattern.Length - 1; i++)
+        // Every offset of the pattern is cleared, the last one (two below) included.
+        for (int i = 0; i < pattern.Length; i++)
         {
             MapBuilder.SetBlockAndRebuild(map, pos + pattern[i], new DataBlock());
             // Clears one block per frame so the rebuilds spread over many frames.

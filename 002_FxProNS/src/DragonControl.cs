@@ -24,6 +24,7 @@ public class DragonControl : MonoBehaviour {
 	void Update () {
 	        if (!_attack) {
 				FLY();
+				CheckAttackTime();
 			}else{
 			attack();
 		}

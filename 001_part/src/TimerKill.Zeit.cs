@@ -1,0 +1,6 @@
+/// <summary>
+/// The rest of TimerKill: the seconds to wait before the object is destroyed.
+/// </summary>
+public partial class TimerKill {
+	public int Zeit;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the object tagged "Items" that NewDetector looks up.
+/// </summary>
+public class Items : MonoBehaviour {
+}
