@@ -269,6 +269,7 @@ public static class Scenes
         GameObject villager = Animal("Villager", 1.0f, 4f, 2.5f, 1.8f, 0.3f);
         GameObject emoji = Obj("Emoji", villager.transform, 0, 1.3f, 0);
         npcAI npc = villager.AddComponent<npcAI>();
+        npc.AI = npcAI.AILevel.yabani;
         npc._emoji = emoji.AddComponent<SpriteRenderer>();
         npc.hi = new[] { Art("hi") };
         npc.smile = new[] { Art("smile") };

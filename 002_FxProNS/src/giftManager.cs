@@ -39,7 +39,7 @@ public class giftManager : MonoBehaviour {
         if (!hediye)
         {
             _sure -= Time.deltaTime;
-            _yazi.text = bbr.ToString("00") + ":" + Mathf.RoundToInt(r).ToString("00");
+            _yazi.text = bbr.ToString("00") + ":" + Mathf.Floor(r).ToString("00");
             _bar = _sure / _sabiZaman;
 
             _grafik.enabled = true;
