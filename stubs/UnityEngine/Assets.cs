@@ -13,18 +13,13 @@ namespace UnityEngine
 		public static string persistentDataPath { get { Directory.CreateDirectory(path); return path; } set => path = value; }
 		// The level loads at the end of the current frame (or before the next one).
 		public static void LoadLevel(string name) => EngineHost.pendingLevel = name;
-		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
-	}
-
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone => true;
+		public static void LoadLevelAsync(string name) => LoadLevel(name);
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 800;
-		public static int height { get; set; } = 600;
+		public static int width { get; } = 800;
+		public static int height { get; } = 600;
 	}
 
 	public static class Cursor
@@ -109,9 +104,9 @@ namespace UnityEngine
 		static void Set(string key, char type, string value) { D[key] = type + ":" + value; Save(); }
 
 		public static bool HasKey(string key) => D.ContainsKey(key);
-		public static int GetInt(string key, int defaultValue = 0) => Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
+		public static int GetInt(string key) => Get(key, 'i') is string v ? int.Parse(v, CultureInfo.InvariantCulture) : 0;
 		public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
+		public static string GetString(string key) => Get(key, 's') ?? "";
 		public static void SetString(string key, string value) => Set(key, 's', value ?? "");
 		public static void DeleteKey(string key) { if (D.Remove(key)) Save(); }
 		public static void Save()
@@ -194,7 +189,6 @@ namespace UnityEngine
 			foreach (var kv in source.textures) textures[kv.Key] = kv.Value;
 		}
 		public void SetColor(string name, Color value) => colors[name] = value;
-		public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : default(Color);
 		public void SetTexture(string name, Texture value) => textures[name] = value;
 		public Texture GetTexture(string name) => textures.TryGetValue(name, out Texture t) ? t : null;
 	}
@@ -203,7 +197,6 @@ namespace UnityEngine
 	{
 		Material shared;
 		[NonSerialized] Material own;
-		public bool enabled { get; set; } = true;
 		// The renderer's own copy, made on first access (as Unity's Renderer.material).
 		public Material material
 		{
@@ -217,7 +210,6 @@ namespace UnityEngine
 				}
 				return own;
 			}
-			set { own = shared = value; }
 		}
 	}
 

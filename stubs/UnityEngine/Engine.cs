@@ -34,7 +34,7 @@ namespace UnityEngine
 				return;
 			}
 			foreach (GameObject g in objects.ToArray())
-				if (!g.destroyed && g.transform._parent == null && !g.keep) Kill(g, true);
+				if (!g.destroyed && g.transform._parent == null && !g.keep) Kill(g);
 			Sweep();
 			loading = true;
 			try { build(); }
@@ -86,8 +86,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.ToArray()) Kill(g, false);
-			foreach (GameObject g in assets.ToArray()) Kill(g, false);
+			foreach (GameObject g in objects.ToArray()) Kill(g);
+			foreach (GameObject g in assets.ToArray()) Kill(g);
 			objects.Clear();
 			assets.Clear();
 			components.Clear();
@@ -150,30 +150,23 @@ namespace UnityEngine
 			if (g != null)
 			{
 				g.transform._parent?.children.Remove(g.transform);
-				Kill(g, true);
+				Kill(g);
 			}
 			else if (c is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
 			else if (c != null)
 			{
-				Bye(c, true);
+				c.destroyed = true;
 				c.go.comps.Remove(c);
 			}
 			else o.destroyed = true;
 			Sweep();
 		}
 
-		static void Kill(GameObject g, bool notify)
+		static void Kill(GameObject g)
 		{
-			foreach (Transform ch in g.transform.children.ToArray()) Kill(ch.go, notify);
-			foreach (Component c in g.comps.ToArray()) Bye(c, notify);
+			foreach (Transform ch in g.transform.children.ToArray()) Kill(ch.go);
+			foreach (Component c in g.comps) c.destroyed = true;
 			g.destroyed = true;
-		}
-
-		static void Bye(Component c, bool notify)
-		{
-			MethodInfo m = notify && c.awoken && c is MonoBehaviour ? Lifecycle(c.GetType(), "OnDestroy") : null;
-			if (m != null) Call(c, m, null);
-			c.destroyed = true;
 		}
 
 		static void Sweep()
@@ -256,8 +249,7 @@ namespace UnityEngine
 			}
 			object y = co.routine.Current;
 			co.frame = frame;
-			co.inner = y as Coroutine;
-			co.kind = y is WaitForSeconds ? 1 : y is WaitForEndOfFrame ? 2 : co.inner != null ? 3 : 0;
+			co.kind = y is WaitForSeconds ? 1 : y is WaitForEndOfFrame ? 2 : 0;
 			if (co.kind == 1) co.due = now + ((WaitForSeconds)y).seconds;
 			// The end of this frame, or of the next one when yielded at (or after) the end of a frame.
 			if (co.kind == 2 && (inEndOfFrame || !inFrame)) co.frame = frame + 1;
@@ -274,24 +266,22 @@ namespace UnityEngine
 					coroutines.Remove(co);
 				}
 				else if (endOfFrame ? co.kind == 2 && frame >= co.frame
-					: co.kind != 2 && frame > co.frame && (co.kind != 1 || now + Eps >= co.due) && (co.kind != 3 || co.inner.done))
+					: co.kind != 2 && frame > co.frame && (co.kind != 1 || now + Eps >= co.due))
 					Advance(co);
 			}
 		}
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction
+	public sealed class WaitForEndOfFrame { }
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal Coroutine inner;
 		internal string where;
 		internal int kind, frame;
 		internal double due;
@@ -305,18 +295,14 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float time => (float)EngineHost.now;
-		public static int frameCount => EngineHost.frame;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) => Console.Out.WriteLine(message == null ? "Null" : message.ToString());
-		public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + message);
 		public static void LogError(object message) => Console.Out.WriteLine("Error: " + message);
-		public static void LogException(Exception e) => LogException(e, e.TargetSite == null ? "?" : e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name);
 		internal static void LogException(Exception e, string where) => Console.Out.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " (in " + where + ")");
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color)) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f) { }
 	}
 
@@ -326,8 +312,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+		public RangeAttribute(float min, float max) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

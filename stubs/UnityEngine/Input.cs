@@ -13,11 +13,10 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1, Mouse2
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
@@ -71,17 +70,13 @@ namespace UnityEngine
 		public static int touchCount { get => touchList.Length; }
 		public static Touch GetTouch(int index) => touchList[index];
 
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => downKeys.Contains(key);
 		public static bool GetKeyUp(KeyCode key) => upKeys.Contains(key);
-		public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
 
 		// Fire1 includes mouse button 0, as Unity's default input settings do.
 		public static bool GetButton(string name) => buttons.Contains(name) || name == "Fire1" && keys.Contains(KeyCode.Mouse0);
 		public static bool GetButtonDown(string name) => downButtons.Contains(name);
-		public static bool GetButtonUp(string name) => upButtons.Contains(name);
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static float GetAxisRaw(string name) => GetAxis(name);
 	}

@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, false, default(Vector3), default(Quaternion));
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, true, position, rotation);
-		public static Object Instantiate(Object original) => Cloner.Clone(original, false, default(Vector3), default(Quaternion));
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
 
 		// Destroyed at the end of the frame in which t seconds have passed; usable until then.
@@ -46,8 +45,8 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			var l = new List<T>();
-			foreach (Object o in typeof(T) == typeof(GameObject) ? (IEnumerable)EngineHost.objects : EngineHost.components)
-				if (o is T && !o.destroyed && (o as GameObject ?? ((Component)o).go).activeInHierarchy) l.Add((T)o);
+			foreach (Component c in EngineHost.components)
+				if (c is T && !c.destroyed && c.go.activeInHierarchy) l.Add((T)(Object)c);
 			return l.ToArray();
 		}
 	}
@@ -57,7 +56,6 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> comps = new List<Component>();
 		[NonSerialized] internal bool asset, keep, active = true;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false, typeof(Transform)) { }
 		internal GameObject(string name, bool asset, Type transformType)
 		{
@@ -94,7 +92,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type t)
 		{
-			if (t == typeof(Transform)) return transform;
 			if (t == typeof(RectTransform)) return transform as RectTransform ?? ToRect();
 			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
@@ -128,16 +125,16 @@ namespace UnityEngine
 		public Component GetComponent(string type) => comps.Find(c => c.GetType().Name == type);
 		public T[] GetComponents<T>() { var l = new List<T>(); foreach (Component c in comps) if (c is T) l.Add((T)(object)c); return l.ToArray(); }
 
-		// Depth first, self first; only objects active in hierarchy unless includeInactive.
-		void Collect<T>(List<T> list, bool includeInactive, bool first)
+		// Depth first, self first; only objects active in hierarchy.
+		void Collect<T>(List<T> list, bool first)
 		{
-			if (!includeInactive && !activeInHierarchy) return;
+			if (!activeInHierarchy) return;
 			list.AddRange(GetComponents<T>());
 			foreach (Transform ch in transform.children.ToArray())
-				if (!first || list.Count == 0) ch.go.Collect(list, includeInactive, first);
+				if (!first || list.Count == 0) ch.go.Collect(list, first);
 		}
-		public T GetComponentInChildren<T>() { var l = new List<T>(); Collect(l, false, true); return l.Count > 0 ? l[0] : default(T); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { var l = new List<T>(); Collect(l, includeInactive, false); return l.ToArray(); }
+		public T GetComponentInChildren<T>() { var l = new List<T>(); Collect(l, true); return l.Count > 0 ? l[0] : default(T); }
+		public T[] GetComponentsInChildren<T>() { var l = new List<T>(); Collect(l, false); return l.ToArray(); }
 
 		// To every MonoBehaviour that has the method (Broadcast: children active in hierarchy too).
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -174,19 +171,15 @@ namespace UnityEngine
 
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag { get => go.tag; }
 		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
 
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public Component GetComponent(string type) => go.GetComponent(type);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, value, options);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
 	}
 
 	public class Behaviour : Component
@@ -203,25 +196,23 @@ namespace UnityEngine
 		}
 
 		// Runs at once up to the first yield.
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine)
 		{
 			if (!go.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
-				return null;
+				return;
 			}
 			var co = new Coroutine { owner = this, routine = routine, where = EngineHost.Where(routine) };
 			EngineHost.coroutines.Add(co);
 			EngineHost.Advance(co);
-			return co;
 		}
-		public Coroutine StartCoroutine(string methodName, object value = null)
+		public void StartCoroutine(string methodName, object value = null)
 		{
 			MethodInfo m = EngineHost.FindMethod(GetType(), methodName, value != null ? 1 : 0);
 			IEnumerator e = m == null ? null : EngineHost.Call(this, m, value) as IEnumerator;
-			if (e != null) return StartCoroutine(e);
-			Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-			return null;
+			if (e != null) StartCoroutine(e);
+			else Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 		}
 
 		public static void print(object message) => Debug.Log(message);
@@ -238,7 +229,7 @@ namespace UnityEngine
 		[NonSerialized] internal Quaternion lr = Quaternion.identity;
 
 		public Vector3 localPosition { get => lp; set => lp = value; }
-		public Quaternion localRotation { get => lr; set => lr = value; }
+		public Quaternion localRotation { set => lr = value; }
 		public Vector3 position
 		{
 			get => _parent == null ? lp : _parent.position + _parent.rotation * lp;
@@ -252,12 +243,8 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
-		public Transform parent { get => _parent; set => SetParent(value); }
+		public Transform parent { get => _parent; }
 		public Transform root => _parent == null ? this : _parent.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		// Keeps the world position and rotation, as Unity's default.
 		public void SetParent(Transform p)
@@ -291,7 +278,7 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchoredPosition { get => new Vector2(lp.x, lp.y); set => lp = new Vector3(value.x, value.y, lp.z); }
+		public Vector2 anchoredPosition { get => new Vector2(lp.x, lp.y); }
 	}
 
 	// Instantiate: clones a hierarchy with its components and their serialized fields.

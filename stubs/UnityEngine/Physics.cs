@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; set; } = true;
+		public bool enabled { get; } = true;
 		public bool isTrigger { get; set; }
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
@@ -46,21 +46,17 @@ namespace UnityEngine
 		public override Bounds bounds => new Bounds(transform.position + center, size);
 	}
 
-	[Flags]
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public class CharacterController : Collider
 	{
 		public float height { get; set; } = 2f;
 		public float radius { get; set; } = 0.5f;
-		public Vector3 center { get; set; }
+		public Vector3 center { get; }
 		public bool isGrounded { get; private set; }
 		public override Bounds bounds => new Bounds(transform.position + center, new Vector3(2 * radius, height, 2 * radius));
 
 		// Moves along y, then x, then z; rays cast from the box stop each axis at the first solid collider.
-		public CollisionFlags Move(Vector3 motion)
+		public void Move(Vector3 motion)
 		{
-			var flags = CollisionFlags.None;
 			var others = new List<Collider>();
 			foreach (Collider c in Physics.Live()) if (!c.isTrigger && c.go != go) others.Add(c);
 			Vector3 pos = transform.position, e = new Vector3(radius, height / 2, radius);
@@ -92,10 +88,8 @@ namespace UnityEngine
 				bool stopped = allowed < dist;
 				pos[axis] += Math.Sign(d) * allowed;
 				if (axis == 1) isGrounded = d < 0 && stopped;
-				if (stopped) flags |= axis != 1 ? CollisionFlags.Sides : d < 0 ? CollisionFlags.Below : CollisionFlags.Above;
 			}
 			transform.position = pos;
-			return flags;
 		}
 	}
 
@@ -163,7 +157,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView { get; set; } = 60f;
+		public float fieldOfView { get; } = 60f;
 		public float aspect => (float)Screen.width / Screen.height;
 
 		public static Camera main

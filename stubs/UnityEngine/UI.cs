@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public class Canvas : Behaviour
 	{
-		public Camera worldCamera { get; set; }
+		public Camera worldCamera { get; }
 	}
 
 	public class CanvasGroup : Behaviour
@@ -17,11 +17,10 @@ namespace UnityEngine
 	public static class RectTransformUtility
 	{
 		// Overlay canvas: the screen point less the rect's world position.
-		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+		public static void ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
 		{
 			Vector3 p = rect.position;
 			localPoint = new Vector2(screenPoint.x - p.x, screenPoint.y - p.y);
-			return true;
 		}
 	}
 
@@ -53,28 +52,19 @@ namespace UnityEngine.UI
 		public float fillAmount { get => fill; set => fill = Mathf.Clamp(value, 0f, 1f); }
 	}
 
-	public class Selectable : MonoBehaviour
-	{
-		public bool interactable { get; set; } = true;
-	}
+	public class Button : MonoBehaviour { }
 
-	public class Button : Selectable { }
-
-	public class Slider : Selectable
+	public class Slider : MonoBehaviour
 	{
-		float min, max = 1f, val;
-		public float minValue { get => min; set { min = value; this.value = val; } }
+		float max = 1f, val;
 		public float maxValue { get => max; set { max = value; this.value = val; } }
-		public float value { get => val; set => val = Mathf.Clamp(value, min, max); }
+		public float value { get => val; set => val = Mathf.Clamp(value, 0f, max); }
 	}
 }
 
 namespace UnityEngine.EventSystems
 {
-	public class PointerEventData
-	{
-		public Vector2 position { get; set; }
-	}
+	public class PointerEventData { }
 
 	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
