@@ -33,24 +33,6 @@ public static class Scenes
         };
     }
 
-    // Goes from the menu into a new world of that level as a player would; true once the Game scene is up.
-    public static bool NewWorld(string level = "Village")
-    {
-        Register();
-        EngineHost.LoadScene("menu");
-        GameObject menu = GameObject.Find("mainMenuManager");
-        for (int i = 0; i < Levels.Length && mainMenuManager._selectedLevel != level; i++)
-        {
-            menu.SendMessage("Right");
-        }
-        menu.SendMessage("CreateWorld");
-        for (int i = 0; i < 30 && GameObject.FindWithTag("Player") == null; i++)
-        {
-            Commands.Frames(1);
-        }
-        return GameObject.FindWithTag("Player") != null;
-    }
-
     public static void Menu()
     {
         GameObject cam = Obj("Main Camera", null, 0, 0, 0, "MainCamera");

@@ -133,7 +133,7 @@ public class BuildTests : World
     [Fact]
     public void ANewWorldStartsThePlayerAtThePosObject()
     {
-        Assert.True(Scenes.NewWorld());
+        Assert.True(NewWorld());
         Obj("pos").transform.position = new Vector3(3.5f, 5f, 3.5f);
         Commands.Frames(1);
         Assert.Equal(new Vector3(3.5f, 5f, 3.5f), Obj("Player").transform.position);

@@ -57,10 +57,27 @@ public abstract class World : IDisposable
         Commands.Frames(1);
     }
 
+    // Goes from the menu into a new world of that level as a player would; true once the Game scene is up.
+    protected static bool NewWorld(string level = "Village")
+    {
+        Menu();
+        GameObject menu = GameObject.Find("mainMenuManager");
+        for (int i = 0; i < Scenes.Levels.Length && mainMenuManager._selectedLevel != level; i++)
+        {
+            menu.SendMessage("Right");
+        }
+        menu.SendMessage("CreateWorld");
+        for (int i = 0; i < 30 && GameObject.FindWithTag("Player") == null; i++)
+        {
+            Commands.Frames(1);
+        }
+        return GameObject.FindWithTag("Player") != null;
+    }
+
     // A new world of the level, entered from the menu, with its first frames run.
     protected static void Play(string level = "Village")
     {
-        Assert.True(Scenes.NewWorld(level));
+        Assert.True(NewWorld(level));
         Commands.Frames(5);
     }
 
