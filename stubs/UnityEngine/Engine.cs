@@ -105,7 +105,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 		}
 
-		static bool Live(Behaviour b) => !b.destroyed && b.enabled && b.go.activeInHierarchy;
+		internal static bool Live(Behaviour b) => !b.destroyed && b.enabled && b.go.activeInHierarchy;
 
 		static void Phase(string name)
 		{

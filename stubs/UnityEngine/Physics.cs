@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled { get; } = true;
 		public bool isTrigger { get; set; }
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
@@ -50,9 +49,8 @@ namespace UnityEngine
 	{
 		public float height { get; set; } = 2f;
 		public float radius { get; set; } = 0.5f;
-		public Vector3 center { get; }
 		public bool isGrounded { get; private set; }
-		public override Bounds bounds => new Bounds(transform.position + center, new Vector3(2 * radius, height, 2 * radius));
+		public override Bounds bounds => new Bounds(transform.position, new Vector3(2 * radius, height, 2 * radius));
 
 		// Moves along y, then x, then z; rays cast from the box stop each axis at the first solid collider.
 		public void Move(Vector3 motion)
@@ -64,7 +62,7 @@ namespace UnityEngine
 			{
 				float d = motion[axis], dist = Math.Abs(d), half = e[axis], allowed = dist;
 				if (d == 0) continue;
-				Vector3 c = pos + center, dir = Vector3.zero;
+				Vector3 c = pos, dir = Vector3.zero;
 				dir[axis] = Math.Sign(d);
 				var from = new List<Vector3> { c };
 				if (axis == 1)
@@ -103,7 +101,7 @@ namespace UnityEngine
 			foreach (Component c in EngineHost.components)
 			{
 				var col = c as Collider;
-				if (col != null && !col.destroyed && col.enabled && col.go.activeInHierarchy) l.Add(col);
+				if (col != null && !col.destroyed && col.go.activeInHierarchy) l.Add(col);
 			}
 			return l;
 		}
@@ -129,7 +127,7 @@ namespace UnityEngine
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 		}
 
-		// OnTriggerEnter when a box-shaped collider's bounds first overlap an enabled trigger's.
+		// OnTriggerEnter when a box-shaped collider's bounds first overlap a trigger's.
 		internal static void CheckTriggers()
 		{
 			List<Collider> live = Live();
@@ -167,7 +165,7 @@ namespace UnityEngine
 				foreach (Component c in EngineHost.components)
 				{
 					var cam = c as Camera;
-					if (cam != null && !cam.destroyed && cam.enabled && cam.go.activeInHierarchy && cam.go.tag == "MainCamera") return cam;
+					if (cam != null && EngineHost.Live(cam) && cam.go.tag == "MainCamera") return cam;
 				}
 				return null;
 			}
