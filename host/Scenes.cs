@@ -70,6 +70,7 @@ public static class Scenes
         {
             GameObject item = Ui(n, worlds.transform);
             Label("Label", item.transform, n);
+            item.AddComponent<LevelLabel>()._mode = Label("Mode", item.transform, "");
             item.SetActive(false);
             return item;
         });
@@ -103,9 +104,11 @@ public static class Scenes
         GameObject tools = Obj("Tools", cam.transform, 0.3f, -0.3f, 0.5f);
         Animator hands = tools.AddComponent<Animator>();
         GameObject[] weapons = Array.ConvertAll(new[] { "Hammer", "Adze", "Sword", "Bow", "Hand" }, n => Obj(n, tools.transform));
-        for (int i = 0; i < 4; i++)
+        float[] powers = { 3, 2, 4, 2, 1 };
+        for (int i = 0; i < 5; i++)
         {
-            weapons[i].SetActive(false);
+            weapons[i].AddComponent<silahlar>()._power = powers[i];
+            weapons[i].SetActive(i == 4);
         }
 
         Transform canvas = Canvas();
@@ -118,6 +121,7 @@ public static class Scenes
         Builder b = player.AddComponent<Builder>();
         b.cursor = EngineHost.Prefab("Cursor");
         b._tnt = EngineHost.Prefab("TNTModel");
+        b._tnt.AddComponent<SilBeni>().zaman = 3;
         b.kirEfekt = EngineHost.Prefab("Pickup");
         b.kirEfekt.layer = 2;
         b.kirEfekt.AddComponent<PickUpItem>().item = new Item();
@@ -176,15 +180,21 @@ public static class Scenes
             Label("Text", Ui("panel", slot.transform).transform, "", "slotText");
         }
 
-        // The hotbar: held items that Builder places, eats and wears through UseButtonBridge.
+        // The hotbar: held items that Builder places, eats and wears through UseButtonBridge. In screen pixels
+        // (an overlay canvas at the origin): the slot frames at (360, 50) and (440, 50), the items from (400, 150) on.
         GameObject hotbar = Ui("Hotbar", canvas);
+        hotbar.transform.localPosition = new Vector3(400, 50, 0);
         GameObject[] frames = { Ui("HotbarSlot1", hotbar.transform), Ui("HotbarSlot2", hotbar.transform) };
+        frames[0].transform.localPosition = new Vector3(-40, 0, 0);
+        frames[1].transform.localPosition = new Vector3(40, 0, 0);
         GameObject itemPanel = Ui("ItemPanel", hotbar.transform);
+        itemPanel.transform.localPosition = new Vector3(0, 100, 0);
         var held = new[] { ("Dirt", 2), ("TNT", 8), ("Bread", 184), ("RedSyrup", 186), ("FreshMeat", 187), ("FriedMeat", 188), ("Hamburger", 189) };
         GameObject first = null;
         foreach (var (n, id) in held)
         {
             Image item = Img("Hotbar" + n, itemPanel.transform);
+            item.transform.localPosition = new Vector3(40 * item.transform.GetSiblingIndex(), 0, 0);
             first = first ?? item.gameObject;
             item.gameObject.AddComponent<Button>();
             item.gameObject.AddComponent<ItemOnObject>().item = new Item { itemName = n, itemID = id };
@@ -248,20 +258,11 @@ public static class Scenes
         animalsAI deer = Animal("Deer", 6.5f, 4f, 14.5f, 1.2f, 0.4f).AddComponent<animalsAI>();
         deer.AI = animalsAI.AILevel.yabani;
         Fill(deer, meat, out deer.ses, out deer.rayPoint, out deer._et, out deer._renders);
-        GameObject villager = Animal("Villager", 1.0f, 4f, 2.5f, 1.8f, 0.3f);
-        GameObject emoji = Obj("Emoji", villager.transform, 0, 1.3f, 0);
-        npcAI npc = villager.AddComponent<npcAI>();
-        npc.AI = npcAI.AILevel.yabani;
-        npc._emoji = emoji.AddComponent<SpriteRenderer>();
-        npc.hi = new[] { Art("hi") };
-        npc.smile = new[] { Art("smile") };
-        npc.suprise = new[] { Art("suprise") };
-        npc.sad = new[] { Art("sad") };
-        npc.angry = new[] { Art("angry") };
-        Fill(npc, meat, out npc.ses, out npc.rayPoint, out npc._et, out npc._renders);
+        Npc("Villager", 1.0f, 2.5f, meat);
+        Npc("Enemy", 15.5f, 0.5f, meat)._isEnemy = true;
         wildAnimalControl wolf = Animal("Wolf", 8.5f, 4f, 1.5f, 1.0f, 0.4f).AddComponent<wildAnimalControl>();
         Fill(wolf, meat, out wolf.ses, out wolf.rayPoint, out wolf._et, out wolf._renders);
-        GameObject zombie = Animal("Zombie", 15f, 4f, 15f, 1.8f, 0.3f);
+        GameObject zombie = Animal("Zombie", 15f, 4f, 15f, 1.8f, 0.3f, false);
         hayvanZeka zk = zombie.AddComponent<hayvanZeka>();
         zk.labelTransform = Obj("Label", zombie.transform, 0, 1.1f, 0).transform;
         zk.mySkin = new GUISkin();
@@ -397,18 +398,38 @@ public static class Scenes
         };
     }
 
-    // A creature standing on the ground at (x, ground, z): controller, motors, animator and sound.
-    static GameObject Animal(string name, float x, float ground, float z, float height, float radius)
+    // A creature standing on the ground at (x, ground, z): controller, animator, sound, and the motors unless it moves itself.
+    static GameObject Animal(string name, float x, float ground, float z, float height, float radius, bool motors = true)
     {
         GameObject go = Obj(name, null, x, ground + height / 2 + 0.01f, z, "inek");
         CharacterController cc = go.AddComponent<CharacterController>();
         cc.height = height;
         cc.radius = radius;
-        go.AddComponent<CharacterMotor>();
-        go.AddComponent<CharacterMotorSwimming>().basYuksekligi = height / 2;
+        if (motors)
+        {
+            go.AddComponent<CharacterMotor>();
+            go.AddComponent<CharacterMotorSwimming>().basYuksekligi = height / 2;
+        }
         go.AddComponent<Animator>();
         go.AddComponent<AudioSource>();
         return go;
+    }
+
+    // A wild villager on the ground at (x, 4, z), with its emoji sprites.
+    static npcAI Npc(string name, float x, float z, Transform meat)
+    {
+        GameObject villager = Animal(name, x, 4f, z, 1.8f, 0.3f);
+        GameObject emoji = Obj("Emoji", villager.transform, 0, 1.3f, 0);
+        npcAI npc = villager.AddComponent<npcAI>();
+        npc.AI = npcAI.AILevel.yabani;
+        npc._emoji = emoji.AddComponent<SpriteRenderer>();
+        npc.hi = new[] { Art("hi") };
+        npc.smile = new[] { Art("smile") };
+        npc.suprise = new[] { Art("suprise") };
+        npc.sad = new[] { Art("sad") };
+        npc.angry = new[] { Art("angry") };
+        Fill(npc, meat, out npc.ses, out npc.rayPoint, out npc._et, out npc._renders);
+        return npc;
     }
 
     // What every animal script is given: its cry, a ray point at its front, the meat it drops and its renderer.

@@ -79,8 +79,8 @@ public class CraftSystemNew : MonoBehaviour
             // 0.
             this.myItems.Add(convertedItem.item);
         }
-        // Rewrites every slot from index 0, so myItems[i] always shows in slotText[i]; more
-        // entries than slots throws IndexOutOfRangeException. Example: Wood with count 3 shows
+        // Rewrites every slot from index 0, so myItems[i] always shows in slotText[i], and hides
+        // the slots past the last entry; more entries than slots throws IndexOutOfRangeException. Example: Wood with count 3 shows
         // "Wood x3", and the slot is renamed "WoodA" so CheckItemExist can find it.
         for (int i = 0; i < this.myItems.Count; i++)
         {
@@ -88,6 +88,10 @@ public class CraftSystemNew : MonoBehaviour
             this.slotText[i].GetComponent<Text>().text = this.myItems[i].itemName + " x" + this.myItems[i].itemCount;
             this.slotText[i].transform.parent.transform.parent.gameObject.name = this.myItems[i].itemName + "A";
             this.slotText[i].transform.parent.transform.parent.GetComponent<SlotGroup>().GetItemType(this.myItems[i].itemName);
+        }
+        for (int i = this.myItems.Count; i < this.slotText.Length; i++)
+        {
+            this.slotText[i].transform.parent.transform.parent.gameObject.SetActive(false);
         }
     }
 
@@ -144,7 +148,7 @@ public class CraftSystemNew : MonoBehaviour
                     button2.GetComponent<CanvasGroup>().blocksRaycasts = true;
                 }
                 MyItems items = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                if (items == null && this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]) == null)
+                if (items == null || this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]) == null)
                 {
                     this.craftData[i].isCraftable = false;
                     Button button2 = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
@@ -168,6 +172,7 @@ public class CraftSystemNew : MonoBehaviour
                             button3.GetComponent<CanvasGroup>().alpha = 1f;
                             button3.GetComponent<CanvasGroup>().interactable = true;
                             button3.GetComponent<CanvasGroup>().blocksRaycasts = true;
+                            break;
                         }
                         MyItems items = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
                         if (items == null)

@@ -43,23 +43,25 @@ public class NewUIDrag : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDra
 
     public void OnEndDrag(PointerEventData data)
     {
-        // The item snaps back unless it lies within 3 units of a slot, judged by anchored
-        // position; with an empty slotList it stays where it was dropped.
+        // The item snaps back unless it lies within 3 units of any slot, judged by anchored
+        // position.
+        bool nearSlot = false;
         for (int i=0; i<slotList.Length; i++)
         {
             if (Vector3.Distance(slotList[i].GetComponent<RectTransform>().anchoredPosition , 
                 draggingItem.GetComponent<RectTransform>().anchoredPosition) < 3)
             {
                 print("saasasasa");
+                nearSlot = true;
             }
-            else
-            {
-                // Reparenting before restoring localPosition makes oldPos apply in the drag
-                // panel's space, and the sibling index then restores its order.
-                gameObject.transform.SetParent(dragPanel.transform);
-                transform.localPosition = oldPos;
-                gameObject.transform.SetSiblingIndex(siblingIndex);
-            }
+        }
+        if (!nearSlot)
+        {
+            // Reparenting before restoring localPosition makes oldPos apply in the drag
+            // panel's space, and the sibling index then restores its order.
+            gameObject.transform.SetParent(dragPanel.transform);
+            transform.localPosition = oldPos;
+            gameObject.transform.SetSiblingIndex(siblingIndex);
         }
     }
 

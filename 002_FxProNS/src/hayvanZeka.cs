@@ -49,7 +49,7 @@ public class hayvanZeka : MonoBehaviour
 				}
 		}
 		
-		void CanDus ()
+		void Can ()
 		{
 		
 				// Starting from 3, the third call drops zombiCan below 1. At 1, the walk and idle

@@ -69,6 +69,20 @@ namespace UnityEngine.EventSystems
 	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+
+	// Unity's event system sends a pointer's events to the handlers on the components of the UI object under it.
+	public static class ExecuteEvents
+	{
+		public static readonly System.Action<IBeginDragHandler, PointerEventData> beginDragHandler = (h, d) => h.OnBeginDrag(d);
+		public static readonly System.Action<IDragHandler, PointerEventData> dragHandler = (h, d) => h.OnDrag(d);
+		public static readonly System.Action<IEndDragHandler, PointerEventData> endDragHandler = (h, d) => h.OnEndDrag(d);
+
+		public static void Execute<T>(GameObject target, PointerEventData eventData, System.Action<T, PointerEventData> functor)
+		{
+			foreach (T handler in target.GetComponents<T>())
+				if (!(handler is Behaviour b) || b.enabled) functor(handler, eventData);
+		}
+	}
 }
 
 namespace UnityEngine.SceneManagement

@@ -1,4 +1,5 @@
 // The game's jobs on the world: mining, placing, TNT, eating, hunger, start position, auto-jump, pickups, crafting.
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -98,6 +99,7 @@ public class BuildTests : World
         Assert.True(cow == null);
         Assert.NotNull(Obj("Et(Clone)"));
         Assert.True(zombie != null);
+        Assert.Null(Obj("TNTModel(Clone)"));
     }
 
     [Fact]
@@ -213,22 +215,18 @@ public class BuildTests : World
     }
 
     [Fact]
-    public void MultipleRecipesNeedBothItemsAndOptionalOnesAnyOfTheirs()
+    public void MultipleRecipesNeedBothItemsOptionalOnesAnyOfTheirsAndSlotsPastTheEntriesHide()
     {
         Play();
-        CraftSystemNew.instance.AddItemToInventory("Dirt");
-        CraftSystemNew.instance.AddItemToInventory("Flower");
-        Do("call CraftSystemNew MakeCraft Bricks", "call CraftSystemNew MakeCraft Planks");
+        Do("call CraftSystemNew AddItemToInventory Dirt", "call CraftSystemNew AddItemToInventory Sand", "call CraftSystemNew AddItemToInventory Wood");
+        // Torch takes Wood or Flower
         Assert.Equal(1f, Get<CanvasGroup>("Torch").alpha);
-        CraftSystemNew.instance.AddItemToInventory("Sand");
-        Commands.Frames(1);
         Assert.Equal(1f, Get<CanvasGroup>("Bricks").alpha);
-        Do("call CraftSystemNew MakeCraft Bricks", "call CraftSystemNew MakeCraft Torch");
-        string texts = Texts();
-        Assert.Contains("Text: Bricks x1", texts);
-        Assert.Contains("Text: Torch x1", texts);
-        Assert.DoesNotContain("Planks", texts);
-        Assert.DoesNotContain("Dirt", texts);
-        Assert.DoesNotContain("Flower", texts);
+        Do("call CraftSystemNew MakeCraft Bricks", "call CraftSystemNew AddItemToInventory Sand");
+        Assert.Single(Regex.Matches(Texts(), "Bricks"));
+
+        Do("call CraftSystemNew AddItemToInventory Sand", "call CraftSystemNew AddItemToInventory Dirt", "call CraftSystemNew MakeCraft Bricks", "wait 0.1");
+        Assert.Contains("Text: Bricks x2", Texts());
+        Assert.Equal(0f, Get<CanvasGroup>("Bricks").alpha);
     }
 }

@@ -51,20 +51,21 @@ public class CreatureTests : World
     }
 
     [Fact]
-    public void VillagerWithinSenseDistanceWalksUpSayingHiAndAnEnemyAttacksWithinTwo()
+    public void VillagerWithinSenseDistanceWalksUpSayingHiAndTheEnemyAttacksWithinTwo()
     {
         Play();
-        GameObject villager = Obj("Villager");
+        GameObject villager = Obj("Villager"), enemy = Obj("Enemy");
         Player.position = new Vector3(1, 5, 7.5f);
         Do("wait 1");
         Assert.True(Plays(villager, "Walk"));
         Assert.True(Vector3.Distance(villager.transform.position, Player.position) < 4.5f);
         Assert.Equal("hi", villager.GetComponentInChildren<SpriteRenderer>().sprite.name);
 
-        villager.GetComponent<npcAI>()._isEnemy = true;
-        Do("wait 2");
-        Assert.True(Vector3.Distance(villager.transform.position, Player.position) <= 2.05f);
-        Assert.True(Plays(villager, "Attack"));
+        // it idles its first 3 s where it stands, 5 units away
+        Player.position = enemy.transform.position + new Vector3(0, 0.1f, 5);
+        Do("wait 3");
+        Assert.True(Vector3.Distance(enemy.transform.position, Player.position) <= 2.05f);
+        Assert.True(Plays(enemy, "Attack"));
     }
 
     [Fact]
@@ -93,7 +94,7 @@ public class CreatureTests : World
     }
 
     [Fact]
-    public void ZombieWalksAlongItsFacingOnlyWithinTenUnits()
+    public void ZombieWalksAlongItsFacingOnlyWithinTenUnitsAndFallsByItsOwnGravity()
     {
         Play();
         Transform zombie = Obj("Zombie").transform;
@@ -101,6 +102,10 @@ public class CreatureTests : World
         Do("wait 1");
         Assert.True(Plays(zombie.gameObject, "otlanma"));
         Assert.True(Vector3.Distance(at, zombie.position) < 0.01f);
+        // gravity 20 alone: 2.67 units in half a second
+        zombie.position = at + Vector3.up * 5;
+        Do("wait 0.5");
+        Assert.Equal(at.y + 5 - 2.67f, zombie.position.y, 0.05f);
 
         zombie.position = at = new Vector3(12.5f, 4.91f, 8.5f);
         Do("wait 1");
@@ -110,15 +115,17 @@ public class CreatureTests : World
     }
 
     [Fact]
-    public void ThirdCanDusKillsTheZombieAndLeavesMeat()
+    public void ThirdTapKillsTheZombieAndLeavesMeat()
     {
         Play();
         GameObject zombie = Obj("Zombie");
-        Do("call Zombie CanDus", "call Zombie CanDus");
+        zombie.transform.position = new Vector3(8.5f, 4.91f, 8.5f);
+        Do(Tap(zombie.transform.position));
+        Do(Tap(zombie.transform.position));
         Assert.True(zombie.GetComponent<hayvanZeka>().enabled);
         Assert.Null(Obj("Et(Clone)"));
 
-        Do("call Zombie CanDus");
+        Do(Tap(zombie.transform.position));
         Assert.False(zombie.GetComponent<hayvanZeka>().enabled);
         Assert.NotNull(Obj("Et(Clone)"));
         Do("wait 1.8");
@@ -164,7 +171,7 @@ public class CreatureTests : World
     }
 
     [Fact]
-    public void TappingACreatureBleedsLabelsAndHurtsItUntilItDiesLeavingMeat()
+    public void TappingACreatureBleedsLabelsAndHurtsItByTheWeaponUntilItDiesLeavingMeat()
     {
         Play();
         animalsAI cow = Get<animalsAI>("Cow");
@@ -174,11 +181,12 @@ public class CreatureTests : World
         Assert.Equal("-1", Obj("HasarCanvas(Clone)").GetComponentInChildren<Text>().text);
         Assert.Equal(9, cow._can);
 
-        silahlar._silahPower = 4;
-        Do(Tap(cow.transform.position));
+        // the sword's power is 4
+        Do("call kilic silahSec", Tap(cow.transform.position));
         Assert.Equal(5, cow._can);
         Assert.Null(Obj("Et(Clone)"));
-        Do(Tap(cow.transform.position));
+        // with the movement stick held, the tap is the second touch
+        Do("axis Horizontal 0.05", Tap(cow.transform.position));
         Assert.True(cow == null);
         Assert.NotNull(Obj("Et(Clone)"));
     }

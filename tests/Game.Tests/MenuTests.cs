@@ -106,12 +106,15 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void ASavedWorldIsListedUnderTheLevelItemOfItsName()
+    public void ASavedWorldIsListedUnderTheLevelItemOfItsNameWithItsMode()
     {
         SavedForest();
         Menu();
         Assert.True(Manager()._levelItems[1].activeSelf);
         Assert.False(Manager()._levelItems[0].activeSelf);
+        Do("key P");
+        Assert.Contains("Mode: Survival", Texts());
+        Assert.DoesNotContain("Error", log.ToString());
     }
 
     [Fact]

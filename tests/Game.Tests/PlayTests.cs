@@ -1,19 +1,11 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
 public class PlayTests : World
 {
     const string Interstitial = "Ad shown: interstitial";
-
-    static void Look(float dy)
-    {
-        Input.SetTouches(new Touch { position = new Vector2(600, 300), deltaPosition = new Vector2(0, dy), phase = TouchPhase.Moved });
-        Commands.Frames(1);
-        Input.SetTouches();
-    }
 
     [Fact]
     public void ChestOpensOnATapShowsAnAdAndClosesPastThreeUnits()
@@ -163,39 +155,33 @@ public class PlayTests : World
     }
 
     [Fact]
-    public void DraggedHotbarItemFollowsTheMouseAndGoesBackWhenDroppedAwayFromTheSlots()
+    public void AHotbarItemDroppedAwayGoesBackAndOneDroppedOnASlotStaysThere()
     {
         Play();
-        NewUIDrag drag = Get<NewUIDrag>("HotbarDirt");
-        Transform item = drag.transform, panel = item.parent;
+        Transform item = Obj("HotbarDirt").transform, panel = item.parent;
         Vector3 home = item.localPosition;
         int index = item.GetSiblingIndex();
-
-        Input.SetMousePosition(new Vector3(500, 400, 0));
-        drag.OnBeginDrag(new PointerEventData());
-        drag.OnDrag(new PointerEventData());
-        Assert.Equal("Hotbar", item.parent.name);
-        Assert.True(Vector3.Distance(new Vector3(500, 400, 0), item.position) < 0.01f);
-
-        drag.OnEndDrag(new PointerEventData());
+        Do("drag 400 150 500 400 0.2 HotbarDirt");
         Assert.Same(panel, item.parent);
-        Assert.True(Vector3.Distance(home, item.localPosition) < 0.01f);
+        Assert.Equal(home, item.localPosition);
         Assert.Equal(index, item.GetSiblingIndex());
+
+        Do("drag 400 150 360 50 0.2 HotbarDirt");
+        Assert.Equal("Hotbar", item.parent.name);
+        Assert.Equal(new Vector3(360, 50, 0), item.position);
     }
 
     [Fact]
-    public void MovingTouchPitchesTheCameraUpToSixtyDegrees()
+    public void DraggingAFingerPitchesTheCameraUpToSixtyDegrees()
     {
         Play();
         Transform cam = Camera.main.transform;
-        Look(6);
-        float first = cam.localEulerAngles.x;
-        // 6 pixels * 1/30 s * hiz 10 = 2 degrees up
-        Look(6);
-        Assert.Equal(first - 2, cam.localEulerAngles.x, 2);
-        Look(3000);
+        // 6 pixels up at 1/30 s a frame and hiz 10 is 2 degrees up, from level: the first look levels the camera
+        Do("drag 600 300 600 306 0.1");
+        Assert.Equal(358, cam.localEulerAngles.x, 2);
+        Do("drag 600 300 600 3300 0.1");
         Assert.Equal(300, cam.localEulerAngles.x, 2);
-        Look(-6000);
+        Do("drag 600 3300 600 -2700 0.1");
         Assert.Equal(60, cam.localEulerAngles.x, 2);
     }
 

@@ -22,7 +22,6 @@ public abstract class World : IDisposable
         mainMenuManager._isNight = false;
         mainMenuManager._selectedLevel = "Village";
         PanelActivator.canMove = true;
-        silahlar._silahPower = 1;
         BlokManager.sira = 0;
         UseButtonBridge._obj = null;
         CameraShake.started = false;
