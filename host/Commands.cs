@@ -143,32 +143,30 @@ public static class Commands
     static void Drag(Vector3 from, Vector3 to, int frames, GameObject target)
     {
         PointerEventData data = new PointerEventData();
+        void Send<T>(Action<T, PointerEventData> handler)
+        {
+            if (target != null)
+            {
+                ExecuteEvents.Execute(target, data, handler);
+            }
+        }
         Vector3 step = (to - from) / frames;
         Input.SetMousePosition(from);
         Input.SetMouseButton(0, true);
         Fingers(Finger(from.x, from.y, TouchPhase.Began));
-        if (target != null)
-        {
-            ExecuteEvents.Execute(target, data, ExecuteEvents.beginDragHandler);
-        }
+        Send(ExecuteEvents.beginDragHandler);
         Frames(1);
         for (int i = 1; i <= frames; i++)
         {
             Vector3 at = from + step * i;
             Input.SetMousePosition(at);
             Fingers(new Touch { position = at, deltaPosition = step, phase = TouchPhase.Moved });
-            if (target != null)
-            {
-                ExecuteEvents.Execute(target, data, ExecuteEvents.dragHandler);
-            }
+            Send(ExecuteEvents.dragHandler);
             Frames(1);
         }
         Input.SetMouseButton(0, false);
         Fingers(Finger(to.x, to.y, TouchPhase.Ended));
-        if (target != null)
-        {
-            ExecuteEvents.Execute(target, data, ExecuteEvents.endDragHandler);
-        }
+        Send(ExecuteEvents.endDragHandler);
         Frames(1);
         Fingers();
     }

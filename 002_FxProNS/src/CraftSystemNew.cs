@@ -80,8 +80,9 @@ public class CraftSystemNew : MonoBehaviour
             this.myItems.Add(convertedItem.item);
         }
         // Rewrites every slot from index 0, so myItems[i] always shows in slotText[i], and hides
-        // the slots past the last entry; more entries than slots throws IndexOutOfRangeException. Example: Wood with count 3 shows
-        // "Wood x3", and the slot is renamed "WoodA" so CheckItemExist can find it.
+        // the slots past the last entry; more entries than slots throws IndexOutOfRangeException.
+        // Example: Wood with count 3 shows "Wood x3", and the slot is renamed "WoodA" so
+        // CheckItemExist can find it.
         for (int i = 0; i < this.myItems.Count; i++)
         {
             this.slotText[i].transform.parent.transform.parent.gameObject.SetActive(true);
