@@ -267,7 +267,7 @@ public class Builder : MonoBehaviour
 
         // Mining needs Saldir to have missed every collider and the movement sticks near zero.
         // Input.touches[0] requires at least one touch, so this path is touch-only.
-        if (_canCrack == true && ControlFreak2.CF2Input.GetButton("Fire1") && ControlFreak2.CF2Input.GetAxis("Vertical") <= 0.10f && ControlFreak2.CF2Input.GetAxis("Horizontal") <= 0.10f)
+        if (_canCrack == true && ControlFreak2.CF2Input.GetButton("Fire1") && Mathf.Abs(ControlFreak2.CF2Input.GetAxis("Vertical")) <= 0.10f && Mathf.Abs(ControlFreak2.CF2Input.GetAxis("Horizontal")) <= 0.10f)
         {
             if ((Input.touches[0].deltaPosition).magnitude <= 2f)
             {
@@ -351,7 +351,7 @@ public class Builder : MonoBehaviour
 
         // Placing or using an item needs a short tap (at most 0.15 s), a finger released without
         // mining, no tool in hand, sticks near centre, and a non-zero BlokManager.sira.
-        if (BlokManager.sira >0 && _isAlet == false && _canAdd && _pushTime <= 0.15f && ControlFreak2.CF2Input.GetKeyUp(KeyCode.Mouse0) && !siliniyor && ControlFreak2.CF2Input.GetAxis("Vertical") <= 0.05 && ControlFreak2.CF2Input.GetAxis("Horizontal") <= 0.05)
+        if (BlokManager.sira >0 && _isAlet == false && _canAdd && _pushTime <= 0.15f && ControlFreak2.CF2Input.GetKeyUp(KeyCode.Mouse0) && !siliniyor && Mathf.Abs(ControlFreak2.CF2Input.GetAxis("Vertical")) <= 0.05 && Mathf.Abs(ControlFreak2.CF2Input.GetAxis("Horizontal")) <= 0.05)
         {
             Debug.Log("Girilen kup ");
 

@@ -28,7 +28,7 @@ public class ChestContol : MonoBehaviour {
 			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (Physics.Raycast (ray, out hit))
-			if(hit.collider.tag == "Sandik" && hit.distance <= 3f)
+			if(hit.collider.tag == "Sandik" && hit.distance <= 3f && hit.transform == transform)
 				{
 				_open = !_open;
 				if(_open){

@@ -235,9 +235,9 @@ public class CraftSystemNew : MonoBehaviour
                         this.AddItemToInventory(this.craftData[i].craftName);
                     }
                 }
-                // Runs only for recipes with no required ids and at least two optional ids; the
+                // Runs only for recipes with no required ids and at least one optional id; the
                 // first optional item in stock pays for one craft.
-                if (this.craftData[i].craftNeedOptionalItem.Count > 1 && this.craftData[i].craftNeedItem.Count == 0)
+                if (this.craftData[i].craftNeedOptionalItem.Count > 0 && this.craftData[i].craftNeedItem.Count == 0)
                 {
                     print("OPSIYONEL: " + this.craftData[i].craftNeedOptionalItem.Count);
                     for (int j = 0; j < this.craftData[i].craftNeedOptionalItem.Count; j++)
@@ -291,7 +291,7 @@ public class CraftSystemNew : MonoBehaviour
                         this.AddItemToInventory(this.craftData[i].craftName);
                     }
                 }
-                if (this.craftData[i].craftNeedOptionalItem.Count > 1 && this.craftData[i].craftNeedItem.Count == 0)
+                if (this.craftData[i].craftNeedOptionalItem.Count > 0 && this.craftData[i].craftNeedItem.Count == 0)
                 {
                     print("OPSIYONEL: " + this.craftData[i].craftNeedOptionalItem.Count);
                     for (int j = 0; j < this.craftData[i].craftNeedOptionalItem.Count; j++)

@@ -33,7 +33,7 @@ public class HeyzapIngame : MonoBehaviour
         }
         else
         {
-            PlayerPrefs.SetInt("adCount", 1);
+            PlayerPrefs.SetInt("adCount", 0);
         }
         // A stored value of 1 grants 20 of item 27 once; changing it to 2 stops the grant on later
         // starts.
@@ -51,6 +51,7 @@ public class HeyzapIngame : MonoBehaviour
         // The button stays hidden until the ad reports "available" again.
         _isReady = false;
         Debug.Log("Odul verildi");
+        inv.addItemToInventory(27, 20);
         Heyzap.HZIncentivizedAd.Fetch();
         _odulPanel.GetComponent<EMOpenCloseMotion>().Open(true);
         reklam = false;
@@ -160,8 +161,6 @@ public class HeyzapIngame : MonoBehaviour
         {
 
                 _isShow = true;
-
-            inv.addItemToInventory(27, 20);
 
             reklam = true;
             Heyzap.HZIncentivizedAd.Show();

@@ -45,7 +45,7 @@ public class hayvanZeka : MonoBehaviour
 						Vector2 boxPosition = Camera.main.WorldToScreenPoint (labelTransform.position);
 						// Screen y counts from the bottom, while GUI y counts from the top, hence
 						// the flip.
-						GUI.Box (new Rect (boxPosition.x, Screen.height - boxPosition.y, 80, 30), zombiCan + "/" + 10);
+						GUI.Box (new Rect (boxPosition.x, Screen.height - boxPosition.y, 80, 30), zombiCan + "/" + 3);
 				}
 		}
 		
@@ -110,7 +110,7 @@ public class hayvanZeka : MonoBehaviour
 								Vector3 ileri = transform.TransformDirection (Vector3.forward);
 								RaycastHit hit;
 								if (Physics.Raycast (transform.position, ileri, out hit, 0.8f)) {
-										if (hit.collider.gameObject.name != "Target" || hit.collider.gameObject.tag != "agac")
+										if (hit.collider.gameObject.name != "Target" && hit.collider.gameObject.tag != "agac")
 												jump = true;
 										//ziplamak icin degisken
 								}

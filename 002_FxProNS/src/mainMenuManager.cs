@@ -115,6 +115,7 @@ public class mainMenuManager : MonoBehaviour
 			GameObject gameObject = GameObject.Find(this._selectedWorld);
 			gameObject.SetActive(false);
 			PlayerPrefs.DeleteKey(this._selectedWorld);
+			this._selectedWorld = null;
 		}
 	}
 

@@ -159,7 +159,7 @@ public class npcAI : MonoBehaviour
 						
 					if (!GetComponent<AudioSource> ().isPlaying) {
 							
-						sesCal = false;
+						sesCal = true;
 					}
 						
 						

@@ -28,10 +28,12 @@ public class PlayTests : World
     {
         Play();
         Animator chest = Get<Animator>("Sandik");
+        Animator other = Object.Instantiate(chest.gameObject, new Vector3(7.5f, 4.5f, 7.5f), Quaternion.identity).GetComponent<Animator>();
         Do("tap 604 502", "tap 604 502");
         Assert.False(chest.GetBool("open"));
         Do("tap 604 502", "wait 2");
         Assert.True(chest.GetBool("open"));
+        Assert.False(other.GetBool("open"));
         Assert.Single(Regex.Matches(log.ToString(), Interstitial));
     }
 
