@@ -25,22 +25,22 @@ public class CraftSystemNew : MonoBehaviour
         {
             instance = this;
         }
-        foreach (CraftData value in this.craftData)
+        foreach (CraftData recipe in this.craftData)
         {
             // Each craftName must name an active scene object with a Button, or Awake throws a
             // NullReferenceException here.
-            this.craftButtonList.Add(GameObject.Find(value.craftName).GetComponent<Button>());
+            this.craftButtonList.Add(GameObject.Find(recipe.craftName).GetComponent<Button>());
         }
     }
 
     private void Start()
     {
         this.slotText = GameObject.FindGameObjectsWithTag("slotText");
-        foreach (GameObject gameObject in this.slotText)
+        foreach (GameObject text in this.slotText)
         {
             // The slot root is the text's grandparent; it stays hidden until an inventory entry is
             // written into it.
-            gameObject.transform.parent.transform.parent.gameObject.SetActive(false);
+            text.transform.parent.transform.parent.gameObject.SetActive(false);
         }
     }
 
@@ -51,22 +51,21 @@ public class CraftSystemNew : MonoBehaviour
         ItemDatabase convertedItem = this.itemDatabase.Find((ItemDatabase x) => x.itemName == itemName);
         if (this.myItems.Count != 0)
         {
-            MyItems myItems = this.myItems.Find((MyItems c) => c.itemName == convertedItem.itemName);
-            if (myItems != null)
+            MyItems existing = this.myItems.Find((MyItems c) => c.itemName == convertedItem.itemName);
+            if (existing != null)
             {
-                if (this.myItems.Contains(myItems))
+                if (this.myItems.Contains(existing))
                 {
-                    myItems.itemCount++;
+                    existing.itemCount++;
                 }
             }
             else
             {
-                ItemDatabase itemDatabase = this.itemDatabase.Find((ItemDatabase x) => x.itemName == itemName);
                 MyItems item = new MyItems
                 {
-                    itemName = itemDatabase.itemName,
-                    itemIcon = itemDatabase.itemIcon,
-                    itemID = itemDatabase.itemID,
+                    itemName = convertedItem.itemName,
+                    itemIcon = convertedItem.itemIcon,
+                    itemID = convertedItem.itemID,
                     itemCount = 1
                 };
                 this.myItems.Add(item);
@@ -111,8 +110,8 @@ public class CraftSystemNew : MonoBehaviour
                 // is swallowed, which leaves that recipe unchanged.
                 try
                 {
-                    MyItems myItems = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    if (myItems != null && myItems.itemCount > 0)
+                    MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                    if (entry != null && entry.itemCount > 0)
                     {
                         this.craftData[i].isCraftable = true;
                         Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
@@ -120,8 +119,7 @@ public class CraftSystemNew : MonoBehaviour
                         button.GetComponent<CanvasGroup>().interactable = true;
                         button.GetComponent<CanvasGroup>().blocksRaycasts = true;
                     }
-                    MyItems items = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    if (items == null)
+                    if (entry == null)
                     {
                         this.craftData[i].isCraftable = false;
                         Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
@@ -138,24 +136,23 @@ public class CraftSystemNew : MonoBehaviour
             {
                 // There is no try here, so a Multiple recipe with fewer than two ids throws out of
                 // the method, and the recipes after it are not checked this frame.
-                MyItems myItems = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                MyItems myItems2 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
-                if (myItems != null && myItems2 != null && myItems.itemCount > 0 && myItems2.itemCount > 0)
+                MyItems first = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                MyItems second = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
+                if (first != null && second != null && first.itemCount > 0 && second.itemCount > 0)
                 {
                     this.craftData[i].isCraftable = true;
-                    Button button2 = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
-                    button2.GetComponent<CanvasGroup>().alpha = 1f;
-                    button2.GetComponent<CanvasGroup>().interactable = true;
-                    button2.GetComponent<CanvasGroup>().blocksRaycasts = true;
+                    Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
+                    button.GetComponent<CanvasGroup>().alpha = 1f;
+                    button.GetComponent<CanvasGroup>().interactable = true;
+                    button.GetComponent<CanvasGroup>().blocksRaycasts = true;
                 }
-                MyItems items = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                if (items == null || this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]) == null)
+                if (first == null || second == null)
                 {
                     this.craftData[i].isCraftable = false;
-                    Button button2 = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
-                    button2.GetComponent<CanvasGroup>().alpha = 0f;
-                    button2.GetComponent<CanvasGroup>().interactable = false;
-                    button2.GetComponent<CanvasGroup>().blocksRaycasts = false;
+                    Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
+                    button.GetComponent<CanvasGroup>().alpha = 0f;
+                    button.GetComponent<CanvasGroup>().interactable = false;
+                    button.GetComponent<CanvasGroup>().blocksRaycasts = false;
                 }
             }
             if (this.craftData[i].craftStyle == CraftData.CraftStyle.Optional)
@@ -165,24 +162,23 @@ public class CraftSystemNew : MonoBehaviour
                 {
                     try
                     {
-                        MyItems myItems = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
-                        if (myItems != null && myItems.itemCount > 0)
+                        MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
+                        if (entry != null && entry.itemCount > 0)
                         {
                             this.craftData[i].isCraftable = true;
-                            Button button3 = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
-                            button3.GetComponent<CanvasGroup>().alpha = 1f;
-                            button3.GetComponent<CanvasGroup>().interactable = true;
-                            button3.GetComponent<CanvasGroup>().blocksRaycasts = true;
+                            Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
+                            button.GetComponent<CanvasGroup>().alpha = 1f;
+                            button.GetComponent<CanvasGroup>().interactable = true;
+                            button.GetComponent<CanvasGroup>().blocksRaycasts = true;
                             break;
                         }
-                        MyItems items = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
-                        if (items == null)
+                        if (entry == null)
                         {
                             this.craftData[i].isCraftable = false;
-                            Button button3 = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
-                            button3.GetComponent<CanvasGroup>().alpha = 0f;
-                            button3.GetComponent<CanvasGroup>().interactable = false;
-                            button3.GetComponent<CanvasGroup>().blocksRaycasts = false;
+                            Button button = this.craftButtonList.Find((Button c) => c.name == this.craftData[i].craftName);
+                            button.GetComponent<CanvasGroup>().alpha = 0f;
+                            button.GetComponent<CanvasGroup>().interactable = false;
+                            button.GetComponent<CanvasGroup>().blocksRaycasts = false;
                         }
                     }
                     catch
@@ -209,14 +205,14 @@ public class CraftSystemNew : MonoBehaviour
                 // inside the try, and nothing is consumed.
                 if (this.craftData[i].craftNeedItem.Count > 1)
                 {
-                    MyItems myItems = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    MyItems myItems2 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
+                    MyItems first = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                    MyItems second = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
                     try
                     {
-                        if (myItems2.itemCount != 0 && myItems.itemCount != 0)
+                        if (second.itemCount != 0 && first.itemCount != 0)
                         {
-                            myItems2.itemCount--;
-                            myItems.itemCount--;
+                            second.itemCount--;
+                            first.itemCount--;
                             // AddItemToInventory also rewrites all slot texts, so the lowered
                             // counts show at once.
                             this.AddItemToInventory(this.craftData[i].craftName);
@@ -228,10 +224,10 @@ public class CraftSystemNew : MonoBehaviour
                 }
                 else if (this.craftData[i].craftNeedItem.Count == 1)
                 {
-                    MyItems myItems3 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    if (myItems3 != null && myItems3.itemCount != 0)
+                    MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                    if (entry != null && entry.itemCount != 0)
                     {
-                        myItems3.itemCount--;
+                        entry.itemCount--;
                         this.AddItemToInventory(this.craftData[i].craftName);
                     }
                 }
@@ -242,10 +238,10 @@ public class CraftSystemNew : MonoBehaviour
                     print("OPSIYONEL: " + this.craftData[i].craftNeedOptionalItem.Count);
                     for (int j = 0; j < this.craftData[i].craftNeedOptionalItem.Count; j++)
                     {
-                        MyItems myItems4 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
-                        if (myItems4 != null && myItems4.itemCount != 0)
+                        MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
+                        if (entry != null && entry.itemCount != 0)
                         {
-                            myItems4.itemCount--;
+                            entry.itemCount--;
                             this.AddItemToInventory(this.craftData[i].craftName);
                             break;
                         }
@@ -267,14 +263,14 @@ public class CraftSystemNew : MonoBehaviour
             {
                 if (this.craftData[i].craftNeedItem.Count > 1)
                 {
-                    MyItems myItems = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    MyItems myItems2 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
+                    MyItems first = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                    MyItems second = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[1]);
                     try
                     {
-                        if (myItems2.itemCount != 0 && myItems.itemCount != 0)
+                        if (second.itemCount != 0 && first.itemCount != 0)
                         {
-                            myItems2.itemCount--;
-                            myItems.itemCount--;
+                            second.itemCount--;
+                            first.itemCount--;
                             this.AddItemToInventory(this.craftData[i].craftName);
                         }
                     }
@@ -284,10 +280,10 @@ public class CraftSystemNew : MonoBehaviour
                 }
                 else if (this.craftData[i].craftNeedItem.Count == 1)
                 {
-                    MyItems myItems3 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
-                    if (myItems3 != null && myItems3.itemCount != 0)
+                    MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedItem[0]);
+                    if (entry != null && entry.itemCount != 0)
                     {
-                        myItems3.itemCount--;
+                        entry.itemCount--;
                         this.AddItemToInventory(this.craftData[i].craftName);
                     }
                 }
@@ -296,10 +292,10 @@ public class CraftSystemNew : MonoBehaviour
                     print("OPSIYONEL: " + this.craftData[i].craftNeedOptionalItem.Count);
                     for (int j = 0; j < this.craftData[i].craftNeedOptionalItem.Count; j++)
                     {
-                        MyItems myItems4 = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
-                        if (myItems4 != null && myItems4.itemCount != 0)
+                        MyItems entry = this.myItems.Find((MyItems x) => x.itemID == this.craftData[i].craftNeedOptionalItem[j]);
+                        if (entry != null && entry.itemCount != 0)
                         {
-                            myItems4.itemCount--;
+                            entry.itemCount--;
                             break;
                         }
                     }
@@ -311,17 +307,17 @@ public class CraftSystemNew : MonoBehaviour
     public void CheckItemExist()
     {
         // Loops over a copy because removing from the list while enumerating it would throw.
-        foreach (MyItems myItems in this.myItems.ToArray())
+        foreach (MyItems entry in this.myItems.ToArray())
         {
-            if (myItems.itemCount == 0)
+            if (entry.itemCount == 0)
             {
                 // Relies on the slot name set in AddItemToInventory. GameObject.Find only sees
                 // active objects, and a missing slot throws on the next line.
-                GameObject gameObject = GameObject.Find(myItems.itemName + "A");
-                print("%%%" + gameObject.name + "%%%");
-                gameObject.name = "empty";
-                gameObject.SetActive(false);
-                this.myItems.Remove(myItems);
+                GameObject slot = GameObject.Find(entry.itemName + "A");
+                print("%%%" + slot.name + "%%%");
+                slot.name = "empty";
+                slot.SetActive(false);
+                this.myItems.Remove(entry);
             }
         }
     }
@@ -332,14 +328,13 @@ public class CraftSystemNew : MonoBehaviour
         // are removed only afterwards.
         this.CheckForCraft();
         this.CheckItemExist();
-        ItemDatabase[] array = this.itemDatabase.ToArray();
-        foreach (ItemDatabase itemDatabase in array)
+        foreach (ItemDatabase entry in this.itemDatabase)
         {
             // Restores template counts that reached 0 through the shared first entry, so that item
             // starts at 1 the next time it is the first one added.
-            if (itemDatabase.item.itemCount == 0)
+            if (entry.item.itemCount == 0)
             {
-                itemDatabase.item.itemCount = 1;
+                entry.item.itemCount = 1;
             }
         }
     }

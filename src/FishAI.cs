@@ -20,10 +20,10 @@ public class FishAI : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Waypoints");
+		GameObject waypointRoot = GameObject.FindGameObjectWithTag("Waypoints");
 		// The result includes the Waypoints object's own Transform at index 0, so only indices
 		// from 1 are used as targets.
-		this.wayPoints = gameObject.GetComponentsInChildren<Transform>();
+		this.wayPoints = waypointRoot.GetComponentsInChildren<Transform>();
 		this._player = GameObject.FindGameObjectWithTag("Player").transform;
 		// The int overload excludes the upper bound: with 6 transforms, the start index is 1 to 4.
 		this.sira = Random.Range(1, this.wayPoints.Length - 1);
@@ -34,9 +34,9 @@ public class FishAI : MonoBehaviour
 
 	private void Update()
 	{
-		float num = Vector3.Distance(base.transform.position, this._player.position);
+		float mesafe = Vector3.Distance(base.transform.position, this._player.position);
 		// Beyond 100 units the fish is hidden, its Animator is off, and it does not move.
-		if (num > 100f)
+		if (mesafe > 100f)
 		{
 			this._anim.enabled = false;
 			this._mesh.SetActive(false);
@@ -49,14 +49,14 @@ public class FishAI : MonoBehaviour
 				this._anim.enabled = true;
 				this._mesh.SetActive(true);
 			}
-			if (num < 60f)
+			if (mesafe < 60f)
 			{
 				if (this._player.GetComponent<CharacterMotorSwimming>().IsInWater() || this._player.GetComponent<CharacterMotorSwimming>().IsBogulma())
 				{
 					this._takip = false;
 					// Between 0.5 and 2 units it stops and sends CanDus every frame instead of
 					// moving.
-					if (num > 0.5f && num < 2f)
+					if (mesafe > 0.5f && mesafe < 2f)
 					{
 						this._player.SendMessage("CanDus", 1f, SendMessageOptions.DontRequireReceiver);
 					}
@@ -78,12 +78,12 @@ public class FishAI : MonoBehaviour
 			}
 			if (this._takip)
 			{
-				float num3 = Vector3.Distance(base.transform.position, this.wayPoints[this.sira].position);
-				Vector3 forward = this.wayPoints[this.sira].position - base.transform.position;
-				Quaternion quaternion = Quaternion.LookRotation(forward);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime);
+				float hedefMesafe = Vector3.Distance(base.transform.position, this.wayPoints[this.sira].position);
+				Vector3 hedefYon = this.wayPoints[this.sira].position - base.transform.position;
+				Quaternion hedefQuat = Quaternion.LookRotation(hedefYon);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, hedefQuat, Time.deltaTime);
 				base.transform.Translate(Vector3.forward / 5f);
-				if (num3 < 5f)
+				if (hedefMesafe < 5f)
 				{
 					this.sira++;
 					if (this.sira > this.wayPoints.Length - 1)

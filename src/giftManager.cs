@@ -33,13 +33,13 @@ public class giftManager : MonoBehaviour {
 
     void Update()
     {
-        float bbr = Mathf.Floor(_sure / 60);
-        float r = _sure % 60;
+        float dakika = Mathf.Floor(_sure / 60);
+        float saniye = _sure % 60;
 
         if (!hediye)
         {
             _sure -= Time.deltaTime;
-            _yazi.text = bbr.ToString("00") + ":" + Mathf.Floor(r).ToString("00");
+            _yazi.text = dakika.ToString("00") + ":" + Mathf.Floor(saniye).ToString("00");
             _bar = _sure / _sabiZaman;
 
             _grafik.enabled = true;

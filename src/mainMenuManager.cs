@@ -55,18 +55,17 @@ public class mainMenuManager : MonoBehaviour
 		// Its game mode is read from the _gameMode tag in the companion file, whose name ends in
 		// W.
 		string[] files = ES2.GetFiles(string.Empty, "*.*");
-		string[] array = files;
-		foreach (string text in array)
+		foreach (string file in files)
 		{
 			for (int j = 0; j <= this._levelItems.Length - 1; j++)
 			{
-				if (text == this._levelItems[j].name)
+				if (file == this._levelItems[j].name)
 				{
-					int parameter = ES2.Load<int>(text + "W?tag=_gameMode");
+					int gameMode = ES2.Load<int>(file + "W?tag=_gameMode");
 					this._levelItems[j].SetActive(true);
 					// RequireReceiver logs an error if no component under the item handles
 					// SetLabel.
-					this._levelItems[j].BroadcastMessage("SetLabel", parameter, SendMessageOptions.RequireReceiver);
+					this._levelItems[j].BroadcastMessage("SetLabel", gameMode, SendMessageOptions.RequireReceiver);
 				}
 			}
 		}
@@ -112,8 +111,7 @@ public class mainMenuManager : MonoBehaviour
 			// objects, so the list item must still be visible.
 			ES2.Delete(this._selectedWorld);
 			ES2.Delete(this._selectedWorld + "W");
-			GameObject gameObject = GameObject.Find(this._selectedWorld);
-			gameObject.SetActive(false);
+			GameObject.Find(this._selectedWorld).SetActive(false);
 			PlayerPrefs.DeleteKey(this._selectedWorld);
 			this._selectedWorld = null;
 		}
@@ -217,8 +215,8 @@ public class mainMenuManager : MonoBehaviour
 		if (PlayerPrefs.GetString(path) == "Yuklendi")
 		{
 			PauseGUI.worldName = path;
-			byte[] view = ES2.LoadArray<byte>(path);
-			MapLoader.Import(view, path);
+			byte[] bytes = ES2.LoadArray<byte>(path);
+			MapLoader.Import(bytes, path);
 			BlockSet blockSet = BlockSet.instance;
 			Map map = Map.instance;
 			UnityEngine.Object.DontDestroyOnLoad(blockSet);
@@ -236,12 +234,12 @@ public class mainMenuManager : MonoBehaviour
 			byte[] bytes = Resources.Load<TextAsset>(path).bytes;
 			PauseGUI.worldName = path;
 			MapLoader.Import(bytes, path);
-			BlockSet blockSet2 = BlockSet.instance;
-			Map map2 = Map.instance;
-			UnityEngine.Object.DontDestroyOnLoad(blockSet2);
-			UnityEngine.Object.DontDestroyOnLoad(map2);
-			MapLightComputer.ComputeSunLight(SunLightmap.instance, map2);
-			map2.gameObject.AddComponent<RuntimeBuilder>();
+			BlockSet blockSet = BlockSet.instance;
+			Map map = Map.instance;
+			UnityEngine.Object.DontDestroyOnLoad(blockSet);
+			UnityEngine.Object.DontDestroyOnLoad(map);
+			MapLightComputer.ComputeSunLight(SunLightmap.instance, map);
+			map.gameObject.AddComponent<RuntimeBuilder>();
 			Application.LoadLevel("Game");
 		}
 	}
