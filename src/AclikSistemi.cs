@@ -29,7 +29,7 @@ public class AclikSistemi : MonoBehaviour {
  
 	// Update is called once per frame
 	void Update () {
-		if (mainMenuManager._gameMode == 0) {
+		if (mainMenuManager._gameMode == (int)GameType.GameMode.Survival) {
 						// Drains one point every 15 seconds, so a full meter of 100 empties in
 						// 1500 seconds. This happens only in game mode 0.
 						_aclik -= Time.deltaTime / 15f;

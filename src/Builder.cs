@@ -121,7 +121,7 @@ public class Builder : MonoBehaviour
     {
         character = GetComponent<CharacterCollider>();
         camera = GetComponentInChildren<Camera>().transform;
-        cursor = (GameObject)Instantiate(cursor);
+        cursor = Instantiate(cursor);
 
     }
 

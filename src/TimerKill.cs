@@ -10,7 +10,7 @@ public partial class TimerKill : MonoBehaviour {
 	/// Unity runs an IEnumerator Start as a coroutine, so destruction waits.
 	/// </summary>
 	public virtual IEnumerator Start() {
-		yield return new WaitForSeconds((float)Zeit);
+		yield return new WaitForSeconds(Zeit);
 		GameObject.Destroy(gameObject);
 	}
 	public virtual void Main() {

@@ -264,9 +264,9 @@ public class animalsAI : MonoBehaviour
 						}
 
 				}
-		// Value 0 is evcil. It stands still unless within 3 units, then creeps forward with input
+		// An evcil animal stands still unless within 3 units, then creeps forward with input
 		// 0.1.
-		if ((int)AI == 0) {
+		if (AI == AILevel.evcil) {
 				if (mesafe > 3) {
 						anim.Play ("otlanma");
 						movementMotor.inputMoveDirection = Vector3.zero;

@@ -70,7 +70,7 @@ public class hayvanZeka : MonoBehaviour
 						Destroy (gameObject, 2);
 						transform.localEulerAngles = new Vector3 (0, 0, -90);
 			
-						GameObject obje = (GameObject)Instantiate (Resources.Load ("Et"), transform.position, Quaternion.identity);
+						Instantiate (Resources.Load ("Et"), transform.position, Quaternion.identity);
 				}
 		}
 		

@@ -37,11 +37,11 @@ public class joystick : MonoBehaviour
 					// MouseXAndY rotates nothing here.
 					if (this.axes == RotationAxes.MouseX)
 					{
-						base.transform.Rotate(0f, touch.deltaPosition.x * Time.deltaTime * (float)this.hiz, 0f);
+						base.transform.Rotate(0f, touch.deltaPosition.x * Time.deltaTime * this.hiz, 0f);
 					}
 					else if (this.axes == RotationAxes.MouseY)
 					{
-						this.rotationY += touch.deltaPosition.y * Time.deltaTime * (float)this.hiz;
+						this.rotationY += touch.deltaPosition.y * Time.deltaTime * this.hiz;
 						// Pitch is accumulated and clamped (-60 to 60 by default), then applied
 						// with its sign flipped; yaw in MouseX mode is not clamped.
 						this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);

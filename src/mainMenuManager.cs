@@ -175,7 +175,7 @@ public class mainMenuManager : MonoBehaviour
 	{
 		mainMenuManager._gameMode = id;
 		// Mode 1 swaps the two colors between the survival and creative buttons.
-		if (mainMenuManager._gameMode == 1)
+		if (mainMenuManager._gameMode == (int)GameType.GameMode.Creative)
 		{
 			this._survival.GetComponent<Image>().color = this._cr;
 			this._creative.GetComponent<Image>().color = this._sr;

@@ -67,7 +67,7 @@ public class npcAI : MonoBehaviour
 		oyuncu = GameObject.FindWithTag ("Player").transform;
 		anim = GetComponent ("Animator") as Animator;
 		// Game mode 1 always forces a non-enemy.
-		if (mainMenuManager._gameMode == 1) {
+		if (mainMenuManager._gameMode == (int)GameType.GameMode.Creative) {
 						_isEnemy = false;
 				}
 	}
@@ -274,7 +274,7 @@ public class npcAI : MonoBehaviour
 			}
 		}
 			
-		if ((int)AI == 0) {
+		if (AI == AILevel.evcil) {
 			if (mesafe > 3) {
 				anim.Play ("idle");
 				movementMotor.inputMoveDirection = Vector3.zero;

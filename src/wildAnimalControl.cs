@@ -230,7 +230,7 @@ public class wildAnimalControl : MonoBehaviour
                 {
                     // Damage and attack sound apply only in game mode 0; in other modes the animal
                     // just stops in the band.
-                    if (mainMenuManager._gameMode == 0)
+                    if (mainMenuManager._gameMode == (int)GameType.GameMode.Survival)
                     {
                         anim.Play("Attack");
                         player.SendMessage("CanDus", 2f, SendMessageOptions.DontRequireReceiver);
