@@ -1,4 +1,4 @@
-// The game's jobs on the world: mining, placing, TNT, eating, hunger, start position, auto-jump, pickups, crafting.
+// The game on the world: mining, placing, TNT, eating, hunger, start position, auto-jump, pickups, crafting.
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The menu's jobs: the camera's clickable colliders, level, time and mode choices, new and saved worlds.
+// The menu: the camera's clickable colliders, level, time and mode choices, new and saved worlds.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
